@@ -45,12 +45,10 @@ namespace DomainModel.Concrete
             }
             else
             {
-                // Attach starts tracking the detached entity as unchanged, and Refresh with
-                // KeepCurrentValues then loads the stored values so the caller's values count as
-                // changes. The RowVersion from the caller is what SubmitChanges compares, so a
-                // stale copy fails with a conflict instead of overwriting.
-                _authorities.Attach(authority);
-                _authorities.Context.Refresh(RefreshMode.KeepCurrentValues, authority);
+                // Attach as modified tracks every member of the detached entity as changed. The
+                // RowVersion from the caller is what SubmitChanges compares, so a stale copy fails
+                // with a conflict instead of overwriting.
+                _authorities.Attach(authority, true);
             }
             _authorities.Context.SubmitChanges();
         }

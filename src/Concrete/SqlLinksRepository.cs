@@ -39,8 +39,7 @@ namespace DomainModel.Concrete
             }
             else
             {
-                _links.Attach(link);
-                _links.Context.Refresh(RefreshMode.KeepCurrentValues, link);
+                _links.Attach(link, true);
             }
             _links.Context.SubmitChanges();
         }

@@ -1,4 +1,5 @@
 using System;
+using System.Data.Linq;
 using System.Linq;
 using DomainModel.Concrete;
 using DomainModel.Entities;
@@ -38,6 +39,21 @@ namespace DomainModel.Tests
             Assert.Contains("请填写链接名称", error.Message);
             Assert.DoesNotContain("请填写链接地址", error.Message);
             Assert.Empty(new SqlLinksRepository(_connectionString).Links);
+        }
+
+        [Fact]
+        public void StaleCopyIsRefusedAndTheNewerRowStays()
+        {
+            new SqlLinksRepository(_connectionString).Save(new Link { Title = "首页", Url = "http://a.example/" });
+            var first = new SqlLinksRepository(_connectionString).Links.Single();
+            var stale = new SqlLinksRepository(_connectionString).Links.Single();
+            first.Title = "新首页";
+            new SqlLinksRepository(_connectionString).Save(first);
+
+            stale.Title = "旧首页";
+            Assert.Throws<ChangeConflictException>(() => new SqlLinksRepository(_connectionString).Save(stale));
+
+            Assert.Equal("新首页", new SqlLinksRepository(_connectionString).Links.Single().Title);
         }
     }
 }
