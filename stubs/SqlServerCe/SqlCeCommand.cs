@@ -12,7 +12,7 @@ namespace System.Data.SqlServerCe
     public sealed class SqlCeCommand : DbCommand
     {
         private readonly SqliteCommand _command;
-        private SqlCeConnection _connection;
+        private readonly SqlCeConnection _connection;
         private SqlCeTransaction _transaction;
 
         internal SqlCeCommand(SqlCeConnection connection, SqliteCommand command)
