@@ -21,7 +21,11 @@ namespace System.Data.SqlServerCe
             _command = command;
         }
 
-        public override string CommandText { get; set; }
+        public override string CommandText
+        {
+            get { return _command.CommandText; }
+            set { _command.CommandText = ToSqlite(value); }
+        }
 
         public override int CommandTimeout
         {
@@ -81,19 +85,16 @@ namespace System.Data.SqlServerCe
 
         public override int ExecuteNonQuery()
         {
-            _command.CommandText = ToSqlite(CommandText);
             return _command.ExecuteNonQuery();
         }
 
         public override object ExecuteScalar()
         {
-            _command.CommandText = ToSqlite(CommandText);
             return _command.ExecuteScalar();
         }
 
         protected override DbDataReader ExecuteDbDataReader(CommandBehavior behavior)
         {
-            _command.CommandText = ToSqlite(CommandText);
             return new SqlCeDataReader(_command.ExecuteReader(behavior));
         }
 
