@@ -103,10 +103,9 @@ namespace DomainModel.Concrete
         /// </summary>
         public IEnumerable<Authority> GetUserAuthorities(string username)
         {
-            var authorities = _userAuthorities.Where(ua => ua.UserName == username)
+            return _userAuthorities.Where(ua => ua.UserName == username)
                   .Select(ua => ua.Authority)
                   .AsEnumerable();
-            return authorities;
         }
 
         public void AddUserAuthority(string username, int authorityId)
